@@ -13,7 +13,6 @@ using Microsoft.UI.Xaml.Navigation;
 using Windows.Foundation;
 using Windows.Foundation.Collections;
 using Microsoft.UI.Xaml.Media.Imaging;
-using System.Collections.Generic;
 using WinRT;
 
 namespace GarlaRa
