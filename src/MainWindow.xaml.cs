@@ -133,7 +133,7 @@ namespace GarlaRa
             {
                 // A successful load removes any reconnect notice left by an earlier failure.
                 this.MyWebView.Visibility = Microsoft.UI.Xaml.Visibility.Visible;
-                this.borderGreeting.Background = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 255, 255, 255));
+                this.borderGreeting.Background = new SolidColorBrush(Microsoft.UI.Colors.White);
                 this.greetingOutput.Text = string.Empty;
                 
             }
